@@ -18,8 +18,9 @@ namespace BralaNex.Diagnostics.Tests
     /// </summary>
     public class StubFixture : IDisposable
     {
-        public const string AsmxUrl = "http://localhost:8732/dmswebservice/exceptionservice.asmx";
-        public readonly ExceptionServiceStub Stub = new ExceptionServiceStub("http://localhost:8732/");
+        private const string Prefix = "http://localhost:8732/";
+        public const string AsmxUrl = Prefix + "dmswebservice/exceptionservice.asmx";
+        public readonly ExceptionServiceStub Stub = new ExceptionServiceStub(Prefix);
         public readonly DMSExceptionSvcClient Client;
 
         public StubFixture()
