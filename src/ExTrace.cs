@@ -186,9 +186,9 @@ namespace BralaNex.Diagnostics
         {
             lock (CritSec)
             {
-                var temp = string.Format("!! {0}-{1}{2}", excp.Message, excp.StackTrace, DelveInnerException(excp.InnerException));
-                WriteLineIf(true, temp);
-                return temp;
+                var message = string.Format("!! {0}-{1}{2}", excp.Message, excp.StackTrace, DelveInnerException(excp.InnerException));
+                WriteLineIf(true, message);
+                return message;
             }
         }
 
@@ -346,9 +346,9 @@ namespace BralaNex.Diagnostics
                 WriteLineIf(true, "----------------------");
                 WriteLineIf(true, "TRACE LISTENERS:");
 
-                foreach (var i in Trace.Listeners)
+                foreach (var listener in Trace.Listeners)
                 {
-                    WriteLineIf(true, String.Format("{0}. {1}", count++, ((TraceListener) i).Name));
+                    WriteLineIf(true, String.Format("{0}. {1}", count++, ((TraceListener) listener).Name));
                 }
                 WriteLineIf(true, "----------------------");
             }
